@@ -32,8 +32,6 @@ public class AdsManager : MonoBehaviour {
 			Showbanner ();	//it is mandatory to call this function to show the bannerads,since its in the builder Class
 
 
-			// This replaces the request field that Showbanner set a moment earlier.
-			request = new AdRequest.Builder ().Build ();
 		interstitialAd.LoadAd(request);
 		
 			}
