@@ -89,56 +89,59 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class InterstitialAd
+	// What an interstitial and a rewarded video share: a shown ad is used up, and the player's
+	// answer comes at the next frame.
+	public class FullScreenAd
 	{
-		readonly string adUnitId;
+		internal string kind, adUnitId;
 		AdRequest loaded;
-		public event EventHandler<EventArgs> OnAdClosed;
 
-		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
-
-		public void LoadAd(AdRequest request)
+		internal void Load(AdRequest request)
 		{
-			AdService.Log("interstitial", adUnitId, "loading", request);
+			AdService.Log(kind, adUnitId, "loading", request);
 			AdService.Later(() => loaded = request);
 		}
 
 		public bool IsLoaded() { return loaded != null; }
 
-		// The player closes the ad at the next frame.
-		public void Show()
+		internal void Show(Action answer)
 		{
 			if (loaded == null) return;
-			AdService.Log("interstitial", adUnitId, "shown", loaded);
+			AdService.Log(kind, adUnitId, "shown", loaded);
 			loaded = null;
-			AdService.Later(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
+			AdService.Later(answer);
 		}
 	}
 
-	public class RewardBasedVideoAd
+	public class InterstitialAd : FullScreenAd
 	{
-		public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
-		string adUnitId;
-		AdRequest loaded;
+		public event EventHandler<EventArgs> OnAdClosed;
+
+		public InterstitialAd(string adUnitId)
+		{
+			kind = "interstitial";
+			this.adUnitId = adUnitId;
+		}
+
+		public void LoadAd(AdRequest request) { Load(request); }
+
+		// The player closes the ad.
+		public void Show() { Show(() => OnAdClosed?.Invoke(this, EventArgs.Empty)); }
+	}
+
+	public class RewardBasedVideoAd : FullScreenAd
+	{
+		public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd { kind = "rewarded video" };
 		public event EventHandler<Reward> OnAdRewarded;
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
 			this.adUnitId = adUnitId;
-			AdService.Log("rewarded video", adUnitId, "loading", request);
-			AdService.Later(() => loaded = request);
+			Load(request);
 		}
 
-		public bool IsLoaded() { return loaded != null; }
-
-		// The player watches the video to the end, and is rewarded at the next frame.
-		public void Show()
-		{
-			if (loaded == null) return;
-			AdService.Log("rewarded video", adUnitId, "shown", loaded);
-			loaded = null;
-			AdService.Later(() => OnAdRewarded?.Invoke(this, new Reward()));
-		}
+		// The player watches the video to the end and is rewarded.
+		public void Show() { Show(() => OnAdRewarded?.Invoke(this, new Reward())); }
 	}
 }
 
