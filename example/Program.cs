@@ -1,5 +1,6 @@
 // Plays Unity's part: builds one scene of the four scripts and sends them Awake and Start; then
-// each input line "Script Method" presses that button, and one frame passes after it.
+// each input line "Script Method" presses that button, and one frame passes after it. When the input
+// ends, the scene closes and the scripts get OnDestroy.
 using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -18,6 +19,7 @@ for (string line; (line = Console.ReadLine()) != null;)
 	AdService.DeliverPending();
 	Send("Update");
 }
+Send("OnDestroy");
 
 void Send(string message)
 {

@@ -35,13 +35,14 @@ public class AdManager : MonoBehaviour {
 		else
 		{
 			Destroy(gameObject);
+			return;
 		}
 
 		DontDestroyOnLoad(gameObject);
 
         interstitialAd = new InterstitialAd(InterstitialAdId);
 
-			request = new AdRequest.Builder().Build();
+			request = PlayerPrefs.GetInt("PR#1#GDPR23") == 1 ? new AdRequest.Builder().Build() : new AdRequest.Builder().AddExtra("npa", "1").Build();
 
 		interstitialAd.LoadAd(request);
 
@@ -84,6 +85,7 @@ public class AdManager : MonoBehaviour {
 	{
 		if (rewardBasedVideo.IsLoaded ()) {
 			rewardBasedVideo.Show ();
+			rewardBasedVideo.LoadAd(request2, RewardVideoAdId);
 		}
 	}
 
@@ -97,7 +99,7 @@ public class AdManager : MonoBehaviour {
 
 				// A shown interstitial cannot be shown again, so the next one starts loading
 				// straight away.
-				request = new AdRequest.Builder().Build();
+				request = PlayerPrefs.GetInt("PR#1#GDPR23") == 1 ? new AdRequest.Builder().Build() : new AdRequest.Builder().AddExtra("npa", "1").Build();
 
 			interstitialAd.LoadAd(request);
 
@@ -105,6 +107,7 @@ public class AdManager : MonoBehaviour {
 			print ("not Loaded yet");
 		}
 		
+		interstitialAd.OnAdClosed -= Interstitial_onAdClosed;
 		interstitialAd.OnAdClosed += new EventHandler<EventArgs> (Interstitial_onAdClosed);
 
 	}

@@ -24,6 +24,7 @@ public class AdsManager : MonoBehaviour {
 			Instance = this;
 		} else {
 			Destroy (gameObject);
+			return;
 		}
 			DontDestroyOnLoad (gameObject);
 
@@ -105,6 +106,7 @@ public class AdsManager : MonoBehaviour {
 			print ("Not Ready Yet ");
 		}
 
+		interstitialAd.OnAdClosed -= InterstitalAd_onAdClosed;
 		interstitialAd.OnAdClosed += new EventHandler<EventArgs> (InterstitalAd_onAdClosed);
 
 	}

@@ -56,6 +56,11 @@ public class Banner : MonoBehaviour
         bannerView.Show();
     }
 
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
+
     public void RequestInterstitial()
     {
         string adUnitId = "your interstial ad id here";
@@ -63,7 +68,7 @@ public class Banner : MonoBehaviour
         interstitial = new InterstitialAd(adUnitId);
 
         // Load an interstitial ad.
-        AdRequest request = new AdRequest.Builder().Build();
+        AdRequest request = PlayerPrefs.GetInt("PR#1#GDPR23") == 1 ? new AdRequest.Builder().Build() : new AdRequest.Builder().AddExtra("npa", "1").Build();
         interstitial.LoadAd(request);
 
     }

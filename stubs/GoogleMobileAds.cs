@@ -82,6 +82,14 @@ namespace GoogleMobileAds.Api
 			Appear();
 		}
 
+		// The banner leaves the screen for good.
+		public void Destroy()
+		{
+			shown = false;
+			OnAdLoaded = null;
+			Console.WriteLine("ads: banner '" + adUnitId + "' destroyed");
+		}
+
 		void Appear()
 		{
 			if (shown && loaded != null)

@@ -40,6 +40,7 @@ public class Jobs
 		Send(new AdManager(), "Awake");
 		Assert.Same(first, AdManager.Instance);
 		Assert.Contains("destroyed", Printed);
+		Assert.Equal(1, Count("interstitial '' loading"));
 	}
 
 	[Fact]
@@ -53,11 +54,11 @@ public class Jobs
 		ads.ShowInterstitial();
 		Assert.Contains("interstitial '' shown", Printed);
 		Assert.Contains("Interstitial Loaded and Showed", Printed);
-		Assert.Equal(2, Count("interstitial '' loading"));
+		Assert.Equal(2, Count("interstitial '' loading (non-personalised)"));
 		Assert.True(ads.InterstitialLoaded);
 		Assert.False(ads.IntersititialClosed);
 		AdService.DeliverPending();
-		Assert.Contains("interstitial is closed", Printed);
+		Assert.Equal(1, Count("interstitial is closed"));
 		Assert.False(ads.InterstitialLoaded);
 		Assert.True(ads.IntersititialClosed);
 	}
@@ -76,6 +77,8 @@ public class Jobs
 		Assert.True(ads.Givehim);
 		Send(ads, "Update");
 		Assert.Contains("player is rewarded", Printed);
+		ads.ShowRewardVideo();
+		Assert.Equal(2, Count("rewarded video 'YOUR_REWARDED_VIDEO_AD_UNIT_ID' shown"));
 	}
 
 	[Fact]
@@ -87,11 +90,11 @@ public class Jobs
 		AdService.DeliverPending();
 		Assert.Contains("banner 'YOUR_BANNER_AD_UNIT_ID' shown at Bottom", Printed);
 		first.Showbanner();
-		Assert.Equal(1, Count("banner 'YOUR_BANNER_AD_UNIT_ID' loading"));
 		Assert.Equal(2, Count("the banner is Shown "));
 		Send(new AdsManager(), "Awake");
 		Assert.Same(first, AdsManager.Instance);
 		Assert.Contains("destroyed", Printed);
+		Assert.Equal(1, Count("banner 'YOUR_BANNER_AD_UNIT_ID' loading"));
 	}
 
 	[Fact]
@@ -116,12 +119,14 @@ public class Jobs
 	[Fact]
 	public void BannerPerScene()
 	{
-		Send(new Banner(), "Start");
+		Banner banner = Send(new Banner(), "Start");
 		Assert.Contains("interstitial 'your interstial ad id here' loading", Printed);
 		Assert.DoesNotContain("shown", Printed);
 		AdService.DeliverPending();
 		Assert.Contains("loaded", Printed);
 		Assert.Contains("banner 'YOUR_BANNER_AD_UNIT_ID' shown at Bottom", Printed);
+		Send(banner, "OnDestroy");
+		Assert.Contains("banner 'YOUR_BANNER_AD_UNIT_ID' destroyed", Printed);
 	}
 
 	[Fact]
@@ -154,5 +159,7 @@ public class Jobs
 		Assert.Contains("rewarded video 'YOUR_REWARDED_VIDEO_AD_UNIT_ID' loading " + kind, Printed);
 		Assert.Equal(2, Count("banner 'YOUR_BANNER_AD_UNIT_ID' loading " + kind));
 		Assert.Equal(2, Count("interstitial 'YOUR_INTERSTITIAL_AD_UNIT_ID' loading " + kind));
+		Assert.Equal(1, Count("interstitial '' loading " + kind));
+		Assert.Equal(1, Count("interstitial 'your interstial ad id here' loading " + kind));
 	}
 }
