@@ -22,7 +22,7 @@ public class AdManager : MonoBehaviour {
 	private RewardBasedVideoAd rewardBasedVideo;
 
 	private AdRequest request;
-	private AdRequest request2;
+	private AdRequest rewardRequest;
 
 
 	 // Use this for initialization
@@ -52,16 +52,16 @@ public class AdManager : MonoBehaviour {
 		// non-personalised ads ("npa") until consent is stored as 1.
 		if (PlayerPrefs.GetInt("PR#1#GDPR23") == 1)
 		{
-			request2 = new AdRequest.Builder().Build();
+			rewardRequest = new AdRequest.Builder().Build();
 		}
 		else
 		{
-			request2 = new AdRequest.Builder()
+			rewardRequest = new AdRequest.Builder()
 				.AddExtra("npa", "1")
 				.Build();
 		}
 
-		rewardBasedVideo.LoadAd(request2, RewardVideoAdId);
+		rewardBasedVideo.LoadAd(rewardRequest, RewardVideoAdId);
 
 		// Givehim stays true once set, and Update logs every frame while it is.
 		rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
@@ -85,7 +85,7 @@ public class AdManager : MonoBehaviour {
 	{
 		if (rewardBasedVideo.IsLoaded ()) {
 			rewardBasedVideo.Show ();
-			rewardBasedVideo.LoadAd(request2, RewardVideoAdId);
+			rewardBasedVideo.LoadAd(rewardRequest, RewardVideoAdId);
 		}
 	}
 
